@@ -238,10 +238,11 @@ public class Player
     private void Print(string command)
     {
         Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "== {0} (t = {1:0.00} s)", command, Time.time));
-        foreach (string line in GUI.lines)
+        foreach (string line in GUI.lines.Concat(Application.opened))
         {
             Console.WriteLine("gui " + line);
         }
+        Application.opened.Clear();
         Console.WriteLine("cursor " + (Screen.showCursor ? "shown" : "hidden"));
         foreach (GameObject shown in objects)
         {

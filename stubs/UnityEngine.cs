@@ -491,11 +491,13 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>
-        /// Opens nothing here: the host prints the URL with what the GUI drew.
+        /// Opens nothing here: the host prints and empties these lines.
         /// </summary>
+        public static readonly List<string> opened = new List<string>();
+
         public static void OpenURL(string url)
         {
-            GUI.lines.Add("open URL " + url);
+            opened.Add("open URL " + url);
         }
     }
 
