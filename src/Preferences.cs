@@ -591,6 +591,15 @@ public class Preferences : MonoBehaviour
         else // Fill light color
  if (RuntimeServices.EqualityOperator(option, 1))
             preferenceContext = CONTEXT_FILL_LIGHT_POSITION;
+        option = GUILayout.Toolbar(-1, new string[]{"Eye Color", "Pupil Style", "Accessories"});
+        if (RuntimeServices.EqualityOperator(option, 0))
+            preferenceContext = CONTEXT_EYE_COLOR;
+        else // Eye Color
+ if (RuntimeServices.EqualityOperator(option, 1))
+            preferenceContext = CONTEXT_PUPIL_STYLE;
+        else // Pupil Style
+ if (RuntimeServices.EqualityOperator(option, 2))
+            preferenceContext = CONTEXT_ACCESSORIES;
         GUILayout.Label(string.Empty, "Divider");
         GUILayout.BeginHorizontal();
         // 610 * 3 / 5 = 366 pixels of space pushes the Done button toward the right edge.

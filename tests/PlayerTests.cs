@@ -125,7 +125,10 @@ public class PlayerTests
             { "Highlight Color", "color of the highlight light" },
             { "Highlight Position", "position of the highlight light" },
             { "Fill Light Color", "color of the fill light" },
-            { "Fill Light Position", "position of the fill light" }
+            { "Fill Light Position", "position of the fill light" },
+            { "Eye Color", "color of the eyes" },
+            { "Pupil Style", "pupil style" },
+            { "Accessories", "with accessories" }
         };
         List<string> commands = new List<string> { "Escape" };
         foreach (string button in windows.Keys)
@@ -253,6 +256,46 @@ public class PlayerTests
             Assert.Equal(12, Pose(frames[1], eyelid)[1]);
             Assert.True(Pose(frames[2], eyelid)[1] < 7.5f);
             Assert.Equal(12, Pose(frames[3], eyelid)[1], 1);
+        }
+    }
+
+    [Fact]
+    public void EyeColourColoursTheEyeLightsAndTheGlowAndBlackTurnsTheGlowOff()
+    {
+        string[] frames = Play("Escape", "click Eye Color", "click Red", "click Black");
+        foreach (string side in new string[] { "left", "right" })
+        {
+            Assert.Contains("light RGBA(1, 0, 0, 1)", Line(frames[3], "Puppet/pivot/yorick/" + side + "EyeLight"));
+            Assert.Contains("ParticleRenderer on RGBA(1, 1, 1, 1) [redGlow]", Line(frames[3], "Puppet/pivot/yorick/" + side + "Pupil"));
+            Assert.Contains("light RGBA(0, 0, 0, 1)", Line(frames[4], "Puppet/pivot/yorick/" + side + "EyeLight"));
+            Assert.Contains("ParticleRenderer off", Line(frames[4], "Puppet/pivot/yorick/" + side + "Pupil"));
+        }
+    }
+
+    [Fact]
+    public void PupilStyleHidesOrColoursThePupils()
+    {
+        string[] frames = Play("Escape", "click Pupil Style", "click Black", "click White", "click Empty");
+        string[] shown = { "Renderer on RGBA(0, 0, 0, 1) [pupil]", "Renderer on RGBA(1, 1, 1, 1) [pupil]", "Renderer off" };
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Contains(" " + shown[i], Line(frames[3 + i], "Puppet/pivot/yorick/leftPupil"));
+            Assert.Contains(" " + shown[i], Line(frames[3 + i], "Puppet/pivot/yorick/rightPupil"));
+        }
+    }
+
+    [Fact]
+    public void EachAccessoryShowsAloneAndNoneHidesAll()
+    {
+        string[] frames = Play("Escape", "click Accessories", "click Horns", "click Iron crown", "click Piratical garb", "click None");
+        string[] shown = { "horns", "crown", "pirate_gear", "none" };
+        for (int i = 0; i < 4; i++)
+        {
+            foreach (string accessory in new string[] { "horns", "crown", "pirate_gear" })
+            {
+                string state = Line(frames[3 + i], "Puppet/pivot/yorick/Accessories/" + accessory).Split(' ')[1];
+                Assert.Equal(accessory == shown[i] ? "active" : "inactive", state);
+            }
         }
     }
 }
