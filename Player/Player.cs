@@ -200,15 +200,16 @@ public class Player
             GUI.text = rest;
             missed = "no text field in this frame";
         }
-        else if (verb == "slide" && numbered && words.Length == 2 && int.TryParse(words[0], out GUI.slider))
+        else if (verb == "slide" && numbered && words.Length == 2 && int.TryParse(words[0], out int slider) && slider > 0)
         {
+            GUI.slider = slider;
             GUI.sliderValue = number;
             missed = "no slider " + words[0] + " in this frame";
         }
-        else if (words.Length == 0 && Key(verb) != null)
+        else if (words.Length == 0 && Key(verb) is KeyCode pressed)
         {
-            Input.keysHeld.Add(Key(verb).Value);
-            Input.keysDown.Add(Key(verb).Value);
+            Input.keysHeld.Add(pressed);
+            Input.keysDown.Add(pressed);
             missed = null;
         }
         else
