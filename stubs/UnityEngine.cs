@@ -537,7 +537,7 @@ namespace UnityEngine
 
         internal static bool Clicked(string label)
         {
-            if (click == null || !Comparer(label).Equals(Comparer(click)))
+            if (click == null || Normalize(label) != Normalize(click))
             {
                 return false;
             }
@@ -545,7 +545,7 @@ namespace UnityEngine
             return true;
         }
 
-        private static string Comparer(string label)
+        private static string Normalize(string label)
         {
             return label.Trim(' ', '-').ToLowerInvariant();
         }
