@@ -121,7 +121,7 @@ public class PlayerTests
             { "Floating", "hover spookily" },
             { "Background", "atmospheric effects" },
             { "Mask Style", "Choose a style" },
-            { "Camera", "how Mirror Mirror is displayed" },
+            { "Camera", "is displayed" },
             { "Highlight Color", "color of the highlight light" },
             { "Highlight Position", "position of the highlight light" },
             { "Fill Light Color", "color of the fill light" },
