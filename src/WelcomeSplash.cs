@@ -42,10 +42,10 @@ public class WelcomeSplash : MonoBehaviour
 	private int preferencesPaneHeight = 420;
 
 	/// <summary>
-	/// This centres the window on the screen size at construction. The rect is then updated from
-	/// GUI.Window as it is dragged.
+	/// Awake centres this window on the screen size. The rect is then updated from GUI.Window as it
+	/// is dragged.
 	/// </summary>
-	private Rect windowRect3 = new Rect((float)((Screen.width - 500) / 2), (float)((Screen.height - 420) / 2), (float)500, (float)420);
+	private Rect windowRect3;
 
 	private Vector2 scrollPosition;
 
@@ -56,6 +56,10 @@ public class WelcomeSplash : MonoBehaviour
 	private bool ToggleBTN;
 
 	public WelcomeSplash() {
+	}
+
+	public virtual void Awake() {
+		windowRect3 = new Rect((float)((Screen.width - 500) / 2), (float)((Screen.height - 420) / 2), (float)500, (float)420);
 	}
 
 	public virtual void AddSpikes(object winX) {
